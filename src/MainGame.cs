@@ -1257,9 +1257,9 @@ public class MainGame : MonoBehaviour
     #region Effects
     void PosMove()
     {
-        // The local scale is set from the position's x and z, and the move tween that follows is a
-        // punch on Y.
-        ShakeCam.transform.localScale = new Vector3(ShakeCam.transform.position.x, 5.12f, ShakeCam.transform.position.z);
+        // The camera goes back to its resting height before each punch on Y, so repeated calls do
+        // not compound.
+        ShakeCam.transform.position = new Vector3(ShakeCam.transform.position.x, 5.12f, ShakeCam.transform.position.z);
 
         LTDescr descr = LeanTween.moveY(ShakeCam, 0.3f, 0.3f);
         descr.setEase(LeanTweenType.punch);

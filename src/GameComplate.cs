@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameComplate : MonoBehaviour
+{
+    public Text m_ResultText;
+    public Text m_ScoreText;
+
+    /// <summary>
+    /// Shows the result and the score. A won stage at or past the stored clear index raises it to
+    /// the next stage and saves, so OnNextLevel can go on past the stage just won.
+    /// </summary>
+    public void OnResult(int iStage, bool bWin, int iScore)
+    {
+        m_ResultText.text = bWin ? "WIN" : "LOSE";
+        m_ScoreText.text = iScore.ToString();
+
+        if (bWin && iStage > 0)
+        {
+            XmlStageManager xml = XmlStageManager.inst();
+            if (xml.Stages[0].iClearIndex <= iStage)
+            {
+                xml.Stages[0].iClearIndex = iStage + 1;
+                xml.Save();
+            }
+        }
+    }
+}
