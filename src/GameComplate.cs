@@ -8,7 +8,8 @@ public class GameComplate : MonoBehaviour
 
     /// <summary>
     /// Shows the result and the score. A won stage at or past the stored clear index raises it to
-    /// the next stage and saves, so OnNextLevel can go on past the stage just won.
+    /// the next stage, at most the last stage 105, and saves, so OnNextLevel can go on past the
+    /// stage just won and never past the last one.
     /// </summary>
     public void OnResult(int iStage, bool bWin, int iScore)
     {
@@ -20,7 +21,7 @@ public class GameComplate : MonoBehaviour
             XmlStageManager xml = XmlStageManager.inst();
             if (xml.Stages[0].iClearIndex <= iStage)
             {
-                xml.Stages[0].iClearIndex = iStage + 1;
+                xml.Stages[0].iClearIndex = System.Math.Min(iStage + 1, 105);
                 xml.Save();
             }
         }

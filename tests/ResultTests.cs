@@ -28,6 +28,13 @@ public class ResultTests : SceneTest
         Assert.Equal(3, ClearIndex());
         Play(1).AddScore(TEAM.BLUE, 100, new Vector3());
         Assert.Equal(3, ClearIndex());
+
+        // 105 is the last stage: next level plays it again.
+        game = Play(105);
+        game.AddScore(TEAM.BLUE, 100, new Vector3());
+        Assert.Equal(105, ClearIndex());
+        game.OnNextLevel();
+        Assert.Equal(105, StartHeroMgr.iStageNum);
     }
 
     [Fact]
