@@ -993,7 +993,7 @@ public class MainGame : MonoBehaviour
         {
             ++m_byAttackLevel;
             m_AtkLevelTxt.text = "LV." + m_byAttackLevel.ToString();
-            SclaingS(m_AtkLevelTxt.gameObject);
+            PunchScale(m_AtkLevelTxt.gameObject);
         }
     }
 
@@ -1009,7 +1009,7 @@ public class MainGame : MonoBehaviour
         {
             ++m_byDefenseLevel;
             m_DefLevelTxt.text = "LV." + m_byDefenseLevel.ToString();
-            SclaingS(m_DefLevelTxt.gameObject);
+            PunchScale(m_DefLevelTxt.gameObject);
             m_Audio.clip = CreateAudio;
             m_Audio.Play();
         }
@@ -1055,7 +1055,7 @@ public class MainGame : MonoBehaviour
         m_iBreadMax += Value;
         ++m_iBreadLevel;
         m_iBreadLevelTxt.text = "LV." + m_iBreadLevel.ToString();
-        SclaingS(m_iBreadLevelTxt.gameObject);
+        PunchScale(m_iBreadLevelTxt.gameObject);
         BreadUIUpdate();
         m_Audio.clip = CreateAudio;
         m_Audio.Play();
@@ -1115,7 +1115,7 @@ public class MainGame : MonoBehaviour
         m_fDiaMax += Value;
         ++m_iDiaLevel;
         m_DiaMaxLevelText.text = "LV." + m_iDiaLevel.ToString();
-        SclaingS(m_DiaMaxLevelText.gameObject);
+        PunchScale(m_DiaMaxLevelText.gameObject);
     }
     public void OnDiaSpeedUp()
     {
@@ -1132,7 +1132,7 @@ public class MainGame : MonoBehaviour
             m_fDiaSpeed *= 1.1f;
             ++m_iDiaSpeedLevel;
             m_DiaSpeedLevelText.text = "LV." + m_iDiaSpeedLevel.ToString();
-            SclaingS(m_DiaSpeedLevelText.gameObject);
+            PunchScale(m_DiaSpeedLevelText.gameObject);
         }
     }
 
@@ -1236,7 +1236,7 @@ public class MainGame : MonoBehaviour
         if (m_fDia > m_fDiaMax)
             m_fDia = m_fDiaMax;
 
-        SclaingS(m_iDiaTxt.gameObject);
+        PunchScale(m_iDiaTxt.gameObject);
     }
 
     public int GetBonusCoin()
@@ -1252,7 +1252,7 @@ public class MainGame : MonoBehaviour
         m_iBonuseCoin += _Coin * 3;
         m_iBonuseCoinTxt.text = m_iBonuseCoin.ToString();
 
-        SclaingS(m_iBonuseCoinTxt.gameObject);
+        PunchScale(m_iBonuseCoinTxt.gameObject);
     }
     #region Effects
     void PosMove()
@@ -1269,7 +1269,7 @@ public class MainGame : MonoBehaviour
     /// <summary>
     /// The scale is reset to one before each punch so repeated calls do not compound.
     /// </summary>
-    void SclaingS(GameObject _Target)
+    void PunchScale(GameObject _Target)
     {
         _Target.transform.localScale = Vector3.one;
         LTDescr descr = LeanTween.scale(_Target, new Vector3(0.8f, 0.8f, 0.8f), 0.8f);
@@ -1292,7 +1292,7 @@ public class MainGame : MonoBehaviour
             // Scores count down from 100, so a point against a team lowers that team's number.
             iRed -= Score;
             RedText.text = iRed.ToString();
-            SclaingS(RedText.gameObject);
+            PunchScale(RedText.gameObject);
             PosMove();
         }
 
@@ -1300,7 +1300,7 @@ public class MainGame : MonoBehaviour
         {
             iBlue -= Score;
             BlueText.text = iBlue.ToString();
-            SclaingS(BlueText.gameObject);
+            PunchScale(BlueText.gameObject);
             PosMove();
         }
 
