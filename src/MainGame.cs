@@ -909,12 +909,12 @@ public class MainGame : MonoBehaviour
     {
         if (iRed < iBlue)
         {
-            ProgressBar.value = (((float)iRed / (float)iBlue) / 2);
+            ProgressBar.value = (((float)iRed / iBlue) / 2);
         }
         else
         {
             // With both scores at 0 this divides 0 by 0.
-            ProgressBar.value = 1 - (((float)iBlue / (float)iRed) / 2);
+            ProgressBar.value = 1 - (((float)iBlue / iRed) / 2);
         }
     }
 
@@ -965,8 +965,8 @@ public class MainGame : MonoBehaviour
                 yield return null;
 
             // The seconds are not zero-padded. Example: 65 seconds shows as "1:5".
-            int iTmp = (((int)m_fTimer) / 60);
-            m_TimerText.text = iTmp.ToString() + ":" + ((int)(m_fTimer - iTmp * 60)).ToString();
+            int iMinute = (((int)m_fTimer) / 60);
+            m_TimerText.text = iMinute.ToString() + ":" + ((int)(m_fTimer - iMinute * 60)).ToString();
 
             if (m_fTimer <= 0)
             {
@@ -1035,7 +1035,7 @@ public class MainGame : MonoBehaviour
     void BreadUIUpdate()
     {
         m_iBreadTxt.text = m_iBread.ToString() + "/" + m_iBreadMax.ToString();
-        m_iBreadSlider.value = ((float)m_iBread / (float)m_iBreadMax);
+        m_iBreadSlider.value = ((float)m_iBread / m_iBreadMax);
     }
     /// <summary>
     /// True if adding Value keeps usage at or below the cap. Example: with 8 of 10 used, Value 2
@@ -1148,9 +1148,6 @@ public class MainGame : MonoBehaviour
                 CPacketSender.TIME_UPDATE_SEND();
             }
         }
-        else
-        {
-        }
     }
 
     void Update()
@@ -1165,7 +1162,7 @@ public class MainGame : MonoBehaviour
             if (CPacketSender.isNetManager())
             {
                 // This counts unscaled time, so the 5-second resend period does not change with
-                // the catch-up scaling above. It divides by timeScale and assumes the scale is
+                // the catch-up scaling below. It divides by timeScale and assumes the scale is
                 // never 0.
                 m_fTimeUpdateTimer += Time.deltaTime / Time.timeScale;
                 if (m_fTimeUpdateTimer > 5)
@@ -1179,23 +1176,22 @@ public class MainGame : MonoBehaviour
             // lead of the local clock over the server clock speeds the game up hard and a small
             // lag slows it. Example: a ratio of 1.01 gives about 2.7x speed, and a ratio of 0.99
             // gives about 0.37x.
-            float tmp = m_fTimer / m_fServerTime;
-            float var = Mathf.Pow(tmp, 100);
+            float fTimeScale = Mathf.Pow(m_fTimer / m_fServerTime, 100);
 
             // The scale is capped at 5. A result of exactly 0 also becomes 5. That happens when
             // the ratio is tiny or the server time has gone negative, which makes the ratio
             // negative with an even exponent that underflows.
-            if (var > 5)
+            if (fTimeScale > 5)
             {
-                var = 5;
+                fTimeScale = 5;
             }
-            else if (var == 0)
+            else if (fTimeScale == 0)
 	        {
 
-                var = 5;
+                fTimeScale = 5;
             }
 
-            Time.timeScale = var;
+            Time.timeScale = fTimeScale;
 
             // Subtracting deltaTime / timeScale moves the server clock by unscaled real time,
             // while the local timer below moves by scaled time. The scale therefore pulls the
@@ -1220,10 +1216,8 @@ public class MainGame : MonoBehaviour
 
             // Only the whole part is displayed, while the fractional part keeps accumulating in
             // m_fDia.
-            int temp = (int)m_fDia;
-
-            m_iDiaTxt.text = temp.ToString() + "/" + m_fDiaMax.ToString();
-            m_iDiaSlider.value = (float)(m_fDia / m_fDiaMax);
+            m_iDiaTxt.text = ((int)m_fDia).ToString() + "/" + m_fDiaMax.ToString();
+            m_iDiaSlider.value = m_fDia / m_fDiaMax;
         }
     }
 
